@@ -7,6 +7,10 @@ namespace FUSE.CLI
 {
     public unsafe class ChunkReader:IDisposable
     {
+        public ChunkReader(Stream stream) {
+            m_stream = stream;
+            m_object = Module1.CreateChunkReader(stream);
+        }
         [return: MarshalAs(UnmanagedType.U1)]
         public bool OpenNode(){
             return Module1.bfs(m_object);

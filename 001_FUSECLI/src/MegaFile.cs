@@ -7,6 +7,21 @@ namespace FUSE.CLI
 {
     public unsafe partial class MegaFile:IDisposable
     {
+        public MegaFile(Stream stream) {
+            m_stream = stream;
+            m_object = Module1.CreateMegaFile(stream);
+        }
+        private void bin() {
+            FUSE.MegaFile* native = m_object;
+            if (native != null) {
+                Module1.ReleaseMegaFile(native);
+            }
+            m_object = null;
+            if (m_stream != null) {
+                m_stream.Close();
+                m_stream = null;
+            }
+        }
         private void DisposeManaged() {
             bin();
         }

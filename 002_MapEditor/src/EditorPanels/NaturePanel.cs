@@ -1,4 +1,4 @@
-using Controls;
+using MapEditor.Controls;
 using FUSE.CLI;
 using MapEditor.Forms;
 using System;
@@ -111,13 +111,13 @@ namespace MapEditor.EditorPanels
 
       // Adding 360 before the modulo maps negative angles into the spinner's 0..360 range.
       // Example: -90° becomes 270.
-      zAngleSun.Value = (int)(Radians.ToDegrees(e.Lighting.Sun.Direction.ZAngle()) + 360) % 360;
-      zAngleFill1.Value = (int)(Radians.ToDegrees(e.Lighting.Fill1.Direction.ZAngle()) + 360) % 360;
-      zAngleFill2.Value = (int)(Radians.ToDegrees(e.Lighting.Fill2.Direction.ZAngle()) + 360) % 360;
+      zAngleSun.Value = (int)(Math.Round(Radians.ToDegrees(e.Lighting.Sun.Direction.ZAngle())) + 360) % 360;
+      zAngleFill1.Value = (int)(Math.Round(Radians.ToDegrees(e.Lighting.Fill1.Direction.ZAngle())) + 360) % 360;
+      zAngleFill2.Value = (int)(Math.Round(Radians.ToDegrees(e.Lighting.Fill2.Direction.ZAngle())) + 360) % 360;
 
-      tiltSun.Value = (int)Radians.ToDegrees(e.Lighting.Sun.Direction.Tilt());
-      tiltFill1.Value = (int)Radians.ToDegrees(e.Lighting.Fill1.Direction.Tilt());
-      tiltFill2.Value = (int)Radians.ToDegrees(e.Lighting.Fill2.Direction.Tilt());
+      tiltSun.Value = (int)Math.Round(Radians.ToDegrees(e.Lighting.Sun.Direction.Tilt()));
+      tiltFill1.Value = (int)Math.Round(Radians.ToDegrees(e.Lighting.Fill1.Direction.Tilt()));
+      tiltFill2.Value = (int)Math.Round(Radians.ToDegrees(e.Lighting.Fill2.Direction.Tilt()));
 
       SetColor(e.Lighting.Sun.Color, colorSun, intensitySun);
       SetColor(e.Lighting.Fill1.Color, colorFill1, intensityFill1);
@@ -127,7 +127,7 @@ namespace MapEditor.EditorPanels
 
       cloudsButton.Text = e.Wind.CloudsTexture;
       cloudsSize.Value = (int)e.Wind.CloudsSize;
-      windHeading.Value = (int)(e.Wind.Heading.Angle() + 360) % 360;
+      windHeading.Value = (int)(Math.Round(e.Wind.Heading.Angle()) + 360) % 360;
       windSpeed.Value = (int)e.Wind.Speed;
 
       fogEnabled.Checked = e.Fog.Enabled;

@@ -583,6 +583,7 @@ namespace MapEditor.EditorPanels
                             case BrushType.Smoothing:
                             {
                                 double avg = 0.0;
+                                int samples = 0;
                                 // Get the average of the 5x5 grid centered here
                                 for( int sy = Math.Max(v-SMOOTH_NEIGHBOURHOOD,area.Top);
                                      sy < Math.Min(v+SMOOTH_NEIGHBOURHOOD+1,area.Bottom);
@@ -599,12 +600,12 @@ namespace MapEditor.EditorPanels
                                         avg += m_terrain.GetHeight(
                                             sx * Terrain.NUM_UNITS_PER_VERTEX,
                                             sy * Terrain.NUM_UNITS_PER_VERTEX );
+                                        samples++;
                                     }
                                 }
-                                // 25 equals (2 * SMOOTH_NEIGHBOURHOOD + 1)^2 only while the
-                                // constant is 2, so the two must change together. The window is
-                                // clipped to the brush area and can hold fewer samples.
-                                avg /= 5.0 * 5.0;
+                                // The window is clipped to the brush area and can hold fewer
+                                // samples than the full grid.
+                                avg /= samples;
                                 // Apply the average to a smoothing factor
                                 double smoothingFactor = distance * 0.1;
                                 // Blends toward the average. Example: distance 0.5 gives factor

@@ -167,8 +167,82 @@ namespace MapEditor.Forms
 			}
 		}
 
+		/// <summary>
+		/// The map point under a point of the view: where the camera's ray through it meets Z = 0.
+		/// </summary>
+		private Vector3 GetMapPosition(Camera camera, Point point)
+		{
+			Ray ray = camera.GetRay(2.0 * point.X / this.ClientSize.Width - 1, 1 - 2.0 * point.Y / this.ClientSize.Height);
+			Vector3 from = (Vector3)ray.From;
+			Vector3 dir = (Vector3)ray.Dir;
+
+			return from - dir * (from.Z / dir.Z);
+		}
+
+		private void RenderPanel_MouseMove(object sender, MouseEventArgs e)
+		{
+			// Keys such as Ctrl reach the panels through this control's KeyDown and KeyUp.
+			this.Focus();
+
+			switch (m_dragging.State)
+			{
+				case DragState.None:
+					m_mousePosition = GetMapPosition(m_camera, e.Location);
+					if (m_brush != null) m_brush.SetPosition(new Vector2(m_mousePosition.X, m_mousePosition.Y));
+
+					switch (e.Button)
+					{
+						case MouseButtons.Middle:
+						case MouseButtons.Left:
+							if(MapMouseMove != null)
+							{
+								MapMouseEventArgs args = new MapMouseEventArgs();
+								args.Position = m_mousePosition;
+								args.Button = e.Button;
+								MapMouseMove(this, args);
+							}
+							break;
+					}
+					break;
+
+				case DragState.Panning:
+				{
+					// The map point grabbed at the press stays under the pointer.
+					Vector3 offset = GetMapPosition(m_dragging.Camera, m_dragging.Start) - GetMapPosition(m_dragging.Camera, e.Location);
+					m_camera.Position = m_dragging.Camera.Position + offset;
+					m_camera.Target = m_dragging.Camera.Target + offset;
+					break;
+				}
+
+				case DragState.Rotating:
+				{
+					// Turns around the Target about the Z axis, a degree every two pixels sideways.
+					double angle = Radians.FromDegrees((e.X - m_dragging.Start.X) / 2.0);
+					Vector3 arm = m_dragging.Camera.Position - m_dragging.Camera.Target;
+					m_camera.Position = m_dragging.Camera.Target + new Vector3(
+						arm.X * Math.Cos(angle) - arm.Y * Math.Sin(angle),
+						arm.X * Math.Sin(angle) + arm.Y * Math.Cos(angle),
+						arm.Z);
+					break;
+				}
+			}
+
+			Render();
+		}
+
+		private void RenderPanel_MouseWheel(object sender, MouseEventArgs e)
+		{
+			// Each notch forward brings the camera a tenth closer to its Target; back moves it away.
+			double scale = Math.Pow(0.9, e.Delta / 120.0);
+			m_camera.Position = m_camera.Target + (m_camera.Position - m_camera.Target) * scale;
+
+			Render();
+		}
+
 		private void RenderPanel_MouseDown(object sender, MouseEventArgs e)
 		{
+			this.Focus();
+
 			// Presses are ignored during a drag or before a scene exists.
 			if (m_dragging.State == DragState.None && m_renderer != null)
 			{
