@@ -21,6 +21,7 @@ namespace MapEditor.Tests
 
 		public readonly MainForm Form;
 		public readonly Map Map;
+		public readonly Scene Scene;
 		public readonly RenderPanel RenderPanel;
 
 		public Editor()
@@ -29,6 +30,7 @@ namespace MapEditor.Tests
 			Form.Show();
 			Application.DoEvents();
 			Map = (Map)typeof(MainForm).GetField("m_map", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+			Scene = (Scene)typeof(MainForm).GetField("m_scene", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
 			RenderPanel = Find<RenderPanel>(Form, "renderPanel");
 		}
 
@@ -101,12 +103,14 @@ namespace MapEditor.Tests
 		}
 
 		/// <summary>
-		/// Types a path into the file dialog and presses its Open or Save button.
+		/// Types a path into the file dialog and presses its Open or Save button; then answers
+		/// the dialog that follows, where one is given.
 		/// </summary>
-		public static void AnswerFile(string path, string button)
+		public static void AnswerFile(string path, string button, Action<Form> then = null)
 		{
 			Answer(dialog =>
 			{
+				if (then != null) Answer(then);
 				dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
 				dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
 			});
