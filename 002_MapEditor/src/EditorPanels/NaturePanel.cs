@@ -146,6 +146,7 @@ namespace MapEditor.EditorPanels
       if (!m_updating)
       {
         Environment env = new Environment();
+        env.Name = m_map.GetEnvironment(m_currentEnvironment).Name;
         Environment.LightingDesc lighting = new Environment.LightingDesc();
 
         Environment.DirectionalLight sun = new Environment.DirectionalLight();
@@ -254,6 +255,10 @@ namespace MapEditor.EditorPanels
 
     private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
     {
+      // Mono raises this with no selection when the selected item is removed; the delete handler
+      // selects the next environment itself.
+      if (comboBox1.SelectedIndex < 0) return;
+
       m_currentEnvironment = comboBox1.SelectedIndex;
 
       ShowEnvironment();
