@@ -35,6 +35,18 @@ namespace MapEditor.Tests
 			}
 		}
 
+		/// <summary>
+		/// Raises a bump from 0 to 10 under the brush and gives the heights, row by row.
+		/// </summary>
+		private static double[] RaiseBump(Editor editor)
+		{
+			UseBrush(editor, 0, 10, 10, 10);
+			editor.Click(MouseButtons.Left, 0.5, 0.3);
+			double[] heights = new double[41 * 41];
+			ForEachVertex(editor.Terrain, (h, v, height) => heights[v * 41 + h] = height);
+			return heights;
+		}
+
 		[Fact]
 		public void Additive_raises_and_Ctrl_Subtractive_lowers_by_distance_times_weight()
 		{
@@ -143,10 +155,8 @@ namespace MapEditor.Tests
 		{
 			using (Editor editor = new Editor())
 			{
-				TerrainPanel panel = UseBrush(editor, 0, 10, 10, 10);
-				editor.Click(MouseButtons.Left, 0.5, 0.3);
-				double[] saved = new double[41 * 41];
-				ForEachVertex(editor.Terrain, (h, v, height) => saved[v * 41 + h] = height);
+				double[] saved = RaiseBump(editor);
+				TerrainPanel panel = editor.Show<TerrainPanel>("terrainTab");
 
 				string path = Path.Combine(Path.GetTempPath(), "HeightMap-" + Guid.NewGuid() + ".png");
 				Editor.AnswerFile(path, "Save");
@@ -177,10 +187,8 @@ namespace MapEditor.Tests
 		{
 			using (Editor editor = new Editor())
 			{
-				TerrainPanel panel = UseBrush(editor, 0, 10, 10, 10);
-				editor.Click(MouseButtons.Left, 0.5, 0.3);
-				double[] before = new double[41 * 41];
-				ForEachVertex(editor.Terrain, (h, v, height) => before[v * 41 + h] = height);
+				double[] before = RaiseBump(editor);
+				TerrainPanel panel = editor.Show<TerrainPanel>("terrainTab");
 
 				Editor.Find<Spinner>(panel, "maxHeight").Value = 30;
 				Editor.Find<Spinner>(panel, "minHeight").Value = 10;
