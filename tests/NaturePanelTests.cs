@@ -35,9 +35,11 @@ namespace MapEditor.Tests
 				Assert.Equal("Dusk", box.Items[1]);
 				Assert.Equal("Dusk", editor.Map.GetEnvironment(1).Name);
 
-				// A change of the settings keeps the name.
+				// A change of the settings keeps the name and the lights' untouched intensities.
 				Editor.Find<Spinner>(panel, "windSpeed").Value = 50;
 				Assert.Equal("Dusk", editor.Map.GetEnvironment(1).Name);
+				Environment.LightingDesc made = new Environment().Lighting, kept = editor.Map.GetEnvironment(1).Lighting;
+				Assert.Equal(new[] { made.Sun.Color.A, made.Fill1.Color.A, made.Fill2.Color.A }, new[] { kept.Sun.Color.A, kept.Fill1.Color.A, kept.Fill2.Color.A });
 
 				delete.PerformClick();
 				Assert.Equal(1, editor.Map.GetNumEnvironments());
@@ -97,6 +99,11 @@ namespace MapEditor.Tests
 				Assert.Equal(181m, Editor.Find<Spinner>(panel, "windHeading").Value);
 				Assert.Equal(100m, Editor.Find<Spinner>(panel, "cloudsSize").Value);
 				Assert.Equal("WC_Clouds.png", Editor.Find<Button>(panel, "cloudsButton").Text);
+				Assert.Equal(0.5m, Editor.Find<Spinner>(panel, "intensitySun").Value);
+				Assert.Equal(0.25m, Editor.Find<Spinner>(panel, "intensityFill2").Value);
+				Editor.Find<Spinner>(panel, "windSpeed").Value = 20;
+				Assert.Equal(127, editor.Map.GetEnvironment(0).Lighting.Sun.Color.A);
+				Assert.Equal(63, editor.Map.GetEnvironment(0).Lighting.Fill2.Color.A);
 				Assert.Same(editor.Map.GetEnvironment(0), editor.Scene.GetEnvironment());
 			}
 		}

@@ -48,9 +48,10 @@ namespace FUSE.CLI
 			Lighting.Sun.Direction = Vector3.FromZAngleTilt(Radians.FromDegrees(45), Radians.FromDegrees(45));
 			Lighting.Sun.Color = Color.White;
 			Lighting.Fill1.Direction = Vector3.FromZAngleTilt(Radians.FromDegrees(225), Radians.FromDegrees(30));
-			Lighting.Fill1.Color = Color.FromArgb(64, 255, 255, 255);
+			// Fill intensities 0.25 and 0.12, as the editor's spinners store them (value * 255).
+			Lighting.Fill1.Color = Color.FromArgb(63, 255, 255, 255);
 			Lighting.Fill2.Direction = Vector3.FromZAngleTilt(Radians.FromDegrees(135), Radians.FromDegrees(30));
-			Lighting.Fill2.Color = Color.FromArgb(32, 255, 255, 255);
+			Lighting.Fill2.Color = Color.FromArgb(30, 255, 255, 255);
 			Lighting.Background = Color.CornflowerBlue;
 			Lighting.Ambient = Color.FromArgb(64, 64, 64);
 

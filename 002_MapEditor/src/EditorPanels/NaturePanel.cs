@@ -89,8 +89,9 @@ namespace MapEditor.EditorPanels
     private void SetColor(Color c, ColorPicker color, Spinner intensity)
     {
       // Light intensity travels in the colour's alpha byte. The picker always shows an opaque
-      // colour. Example: alpha 128 gives 128/256 = 0.5.
-      intensity.Value = (decimal)(double)c.A / 256;
+      // colour. Alpha is shown over 255 at the spinner's two places, so GetColor stores it back
+      // unchanged. Example: alpha 127 gives 127/255 = 0.498, shown as 0.50.
+      intensity.Value = Math.Round((decimal)c.A / 255, 2);
       color.Color = Color.FromArgb(255, c.R, c.G, c.B);
     }
 
