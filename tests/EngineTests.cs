@@ -164,7 +164,7 @@ namespace MapEditor.Tests
 		public void Terrain_vertex_shows_the_layer_last_added_to_it()
 		{
 			Terrain terrain = new Terrain(4, 3);
-			Assert.Equal(8, terrain.GetNumLayers());
+			Assert.Equal(9, terrain.GetNumLayers());
 			Assert.Equal(0u, terrain.GetVertexLayer(5));
 			terrain.AddVerticesToLayer(3, new uint[] { 5, 6 });
 			terrain.AddVerticesToLayer(2, new uint[] { 6 });

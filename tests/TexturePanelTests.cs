@@ -61,6 +61,12 @@ namespace MapEditor.Tests
 				Assert.Equal(0, other.ZAngle);
 				Assert.Equal(Color.Red, editor.Terrain.GetLayer(1).Diffuse);
 				Assert.Equal(Color.Blue, editor.Terrain.GetLayer(1).Specular);
+
+				// The ninth cell of the 3 x 3 picker is a layer too.
+				PickLayer(panel, 2, 2);
+				Assert.Equal(8, picker.SelectedIndex);
+				Editor.Find<Spinner>(panel, "textureScale").Value = 30;
+				Assert.Equal(30, editor.Terrain.GetLayer(8).Scale);
 			}
 		}
 

@@ -9,7 +9,7 @@ namespace FUSE.CLI
 	public class Terrain
 	{
 		public const int NUM_UNITS_PER_VERTEX = 5;
-		private const int NUM_LAYERS = 8;
+		private const int NUM_LAYERS = 9;
 
 		public struct Layer
 		{

@@ -22,7 +22,7 @@ namespace FUSE.CLI
 		private const int BLOCK_SIZE = 4;
 		private static readonly Color[] LAYER_COLORS = {
 			Color.ForestGreen, Color.SaddleBrown, Color.SandyBrown, Color.SlateGray,
-			Color.Olive, Color.Teal, Color.Maroon, Color.Purple };
+			Color.Olive, Color.Teal, Color.Maroon, Color.Purple, Color.Navy };
 
 		private IntPtr m_window;
 		private RenderSettings m_settings;
