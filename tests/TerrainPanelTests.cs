@@ -81,6 +81,14 @@ namespace MapEditor.Tests
 				while (editor.Terrain.GetHeight(at.X, at.Y) < 8 && DateTime.Now < until) Application.DoEvents();
 				Editor.Raise(editor.RenderPanel, "OnMouseUp", editor.Mouse(MouseButtons.Left, 0.5, 0.3, 0));
 				Assert.True(editor.Terrain.GetHeight(at.X, at.Y) >= 8);
+
+				// A brush over the whole map lifts the lowest ground above the Max shown before, twice.
+				double peak = editor.Terrain.GetBounds().Max.Z;
+				UseBrush(editor, 0, 100, 1000, 0);
+				editor.Click(MouseButtons.Left, 0.5, 0.3);
+				editor.Click(MouseButtons.Left, 0.5, 0.3);
+				Assert.Equal(200m, Editor.Find<Spinner>(panel, "minHeight").Value);
+				Assert.Equal((decimal)(peak + 200), Editor.Find<Spinner>(panel, "maxHeight").Value);
 			}
 		}
 
@@ -187,14 +195,19 @@ namespace MapEditor.Tests
 		{
 			using (Editor editor = new Editor())
 			{
-				double[] before = RaiseBump(editor);
+				// The starting map is flat: it has no range to scale, so all of it goes to Min.
 				TerrainPanel panel = editor.Show<TerrainPanel>("terrainTab");
+				Editor.Find<Spinner>(panel, "maxHeight").Value = 20;
+				Editor.Find<Spinner>(panel, "minHeight").Value = 5;
+				Editor.Find<Button>(panel, "button1").PerformClick();
+				ForEachVertex(editor.Terrain, (h, v, height) => Assert.Equal(5, height, 9));
 
+				double[] before = RaiseBump(editor);
 				Editor.Find<Spinner>(panel, "maxHeight").Value = 30;
 				Editor.Find<Spinner>(panel, "minHeight").Value = 10;
 				Editor.Find<Button>(panel, "button1").PerformClick();
 
-				ForEachVertex(editor.Terrain, (h, v, height) => Assert.Equal(10 + 2 * before[v * 41 + h], height, 9));
+				ForEachVertex(editor.Terrain, (h, v, height) => Assert.Equal(10 + 2 * (before[v * 41 + h] - 5), height, 9));
 				Assert.Equal(10m, Editor.Find<Spinner>(panel, "minHeight").Value);
 				Assert.Equal(30m, Editor.Find<Spinner>(panel, "maxHeight").Value);
 			}

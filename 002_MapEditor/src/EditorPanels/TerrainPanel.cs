@@ -406,9 +406,11 @@ namespace MapEditor.EditorPanels
             heightMap.Image = new Bitmap( m_heightMap, pbSize.Width, pbSize.Height );
 
             // Update the bounds
+            minHeight.Maximum = Math.Max( minHeight.Maximum, (decimal)terrBounds.Max.Z );
             minHeight.Value = (decimal)terrBounds.Min.Z;
             // Each assignment fires a ValueChanged handler that moves the other spinner's limit.
-            // Min is set before max.
+            // Min is set before max, once min's limit has taken the new max (so a new min above
+            // the old max is not refused).
             maxHeight.Value = (decimal)terrBounds.Max.Z;
         }
         #endregion
@@ -847,6 +849,11 @@ namespace MapEditor.EditorPanels
             double min = (double)minHeight.Value;
             double max = (double)maxHeight.Value;
             BoundingBox bounds = m_terrain.GetBounds();
+            // If there's no Z, set it to a low amount over the minimum
+            if( bounds.Min.Z == bounds.Max.Z )
+            {
+                bounds.Max.Z = bounds.Min.Z + 10.0;
+            }
 
             Rect area = new Rect();
             area.Left = 0;
