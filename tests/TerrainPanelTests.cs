@@ -36,7 +36,7 @@ namespace MapEditor.Tests
 		}
 
 		/// <summary>
-		/// Raises a bump from 0 to 10 under the brush and gives the heights, row by row.
+		/// Raises a bump 10 high under the brush and gives the heights, row by row.
 		/// </summary>
 		private static double[] RaiseBump(Editor editor)
 		{
