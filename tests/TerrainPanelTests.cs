@@ -82,6 +82,16 @@ namespace MapEditor.Tests
 				Editor.Raise(editor.RenderPanel, "OnMouseUp", editor.Mouse(MouseButtons.Left, 0.5, 0.3, 0));
 				Assert.True(editor.Terrain.GetHeight(at.X, at.Y) >= 8);
 
+				// A middle press while the left is held smooths in its place; once both are up, nothing changes.
+				Editor.Raise(editor.RenderPanel, "OnMouseDown", editor.Mouse(MouseButtons.Left, 0.5, 0.3, 0));
+				Editor.Raise(editor.RenderPanel, "OnMouseDown", editor.Mouse(MouseButtons.Middle, 0.5, 0.3, 0));
+				Editor.Raise(editor.RenderPanel, "OnMouseUp", editor.Mouse(MouseButtons.Middle, 0.5, 0.3, 0));
+				Editor.Raise(editor.RenderPanel, "OnMouseUp", editor.Mouse(MouseButtons.Left, 0.5, 0.3, 0));
+				double released = editor.Terrain.GetHeight(at.X, at.Y);
+				until = DateTime.Now.AddSeconds(0.5);
+				while (DateTime.Now < until) Application.DoEvents();
+				Assert.Equal(released, editor.Terrain.GetHeight(at.X, at.Y));
+
 				// A brush over the whole map lifts the lowest ground above the Max shown before, twice.
 				double peak = editor.Terrain.GetBounds().Max.Z;
 				UseBrush(editor, 0, 100, 1000, 0);

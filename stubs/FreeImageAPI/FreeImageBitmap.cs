@@ -12,7 +12,7 @@ namespace FreeImageAPI
 		FIF_PNG = 13,
 	}
 
-	public class FreeImageBitmap
+	public class FreeImageBitmap : IDisposable
 	{
 		private Bitmap m_bitmap;
 
@@ -50,6 +50,11 @@ namespace FreeImageAPI
 		public void Save(string filename, FREE_IMAGE_FORMAT format)
 		{
 			m_bitmap.Save(filename, ImageFormat.Png);
+		}
+
+		public void Dispose()
+		{
+			m_bitmap.Dispose();
 		}
 	}
 }

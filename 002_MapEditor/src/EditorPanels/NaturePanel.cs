@@ -216,6 +216,7 @@ namespace MapEditor.EditorPanels
 
         m_scene.SetEnvironment(env);
       }
+      dlg.Dispose();
     }
     private void OnColorChanged(object sender, ColorEventArgs e)
     {

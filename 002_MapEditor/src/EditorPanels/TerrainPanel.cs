@@ -336,7 +336,11 @@ namespace MapEditor.EditorPanels
             int		numVertsY	 = m_terrain.GetNumVerticesVert();
             BoundingBox terrBounds = m_terrain.GetBounds();
 
-            // Create the base image
+            // Create the base image, in place of the last one
+            if( m_heightMap != null )
+            {
+                m_heightMap.Dispose();
+            }
             m_heightMap = new Bitmap( numVertsX, numVertsY );
 
             // Color the bitmap based on the terrain heights
@@ -403,7 +407,12 @@ namespace MapEditor.EditorPanels
             }
             // The display gets a resized copy. m_heightMap stays at one pixel per vertex, and that
             // is what Save writes.
+            Image shown = heightMap.Image;
             heightMap.Image = new Bitmap( m_heightMap, pbSize.Width, pbSize.Height );
+            if( shown != null )
+            {
+                shown.Dispose();
+            }
 
             // Update the bounds
             minHeight.Maximum = Math.Max( minHeight.Maximum, (decimal)terrBounds.Max.Z );
@@ -717,9 +726,14 @@ namespace MapEditor.EditorPanels
             // Apply the brush now
             ApplyBrush();
 
-            // A new timer is created for each press. Mouse up stops it.
+            // A new timer is created for each press, in place of one that a button still held
+            // runs. Mouse up stops it.
             if( m_brush.Timed )
             {
+                if( m_timer != null )
+                {
+                    m_timer.Stop();
+                }
                 // Create the brush timer
                 m_timer = new Timer();
                 // 100 ms gives 10 applications per second while the button is held.
@@ -908,11 +922,13 @@ namespace MapEditor.EditorPanels
                     // Load as FI, convert to bitmap
                     FreeImageAPI.FreeImageBitmap fi = new FreeImageAPI.FreeImageBitmap( ofd.FileName );
                     Bitmap imagePart = fi.ToBitmap();
+                    fi.Dispose();
 
                     // Ensure that the dimensions match
                     if( imagePart.Width != m_terrain.GetNumVerticesHorz()
                         || imagePart.Height != m_terrain.GetNumVerticesVert() )
                     {
+                        imagePart.Dispose();
                         throw new Exception( "Image dimensions do not match terrain dimensions" );
                     }
 
@@ -950,15 +966,17 @@ namespace MapEditor.EditorPanels
                             int index = (((imagePart.Height - 1) - py) * bd.Stride) + (px * 3);
                             // The three weights sum to 1, so a gray pixel maps to its byte / 255.
                             // Example: 128 gives about 0.502.
-                            double val =  ((data[ index     ] / 255.0) * 0.2126)
+                            // 24bpp pixels are stored blue, green, red.
+                            double val =  ((data[ index     ] / 255.0) * 0.0722)
                                         + ((data[ index + 1 ] / 255.0) * 0.7152)
-                                        + ((data[ index + 2 ] / 255.0) * 0.0722);
+                                        + ((data[ index + 2 ] / 255.0) * 0.2126);
                             // Scale between min and max
                             val = (val * (bounds.Max.Z - bounds.Min.Z)) + bounds.Min.Z;
                             values[ i++ ] = val;
                         }
                     }
                     m_terrain.SetHeights( area, values );
+                    imagePart.Dispose();
 
                     // Force a height map refresh
                     UpdateHeightMap();
@@ -989,6 +1007,7 @@ namespace MapEditor.EditorPanels
                     // Save the height map to the file
                     FreeImageAPI.FreeImageBitmap fi = new FreeImageAPI.FreeImageBitmap( m_heightMap );
                     fi.Save( sfd.FileName, FreeImageAPI.FREE_IMAGE_FORMAT.FIF_PNG );
+                    fi.Dispose();
                 }
             }
             catch( Exception ex )

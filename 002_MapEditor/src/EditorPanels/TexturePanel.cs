@@ -132,7 +132,11 @@ namespace MapEditor.EditorPanels
 
                 if( stream != null )
                 {
-                    image = Image.FromHbitmap( new FreeImageBitmap( stream ).GetHbitmap() );
+                    using( stream )
+                    using( FreeImageBitmap bitmap = new FreeImageBitmap( stream ) )
+                    {
+                        image = Image.FromHbitmap( bitmap.GetHbitmap() );
+                    }
                 }
             }
 
@@ -179,10 +183,13 @@ namespace MapEditor.EditorPanels
 						normalTextureName = "WMB_" + colorTextureName.Substring( 3 );
 
 						// Make sure this normal map exists.
-						if( m_assets.OpenTexture( normalTextureName ) == null )
+						using( Stream normalStream = m_assets.OpenTexture( normalTextureName ) )
 						{
-							// No such normal map exists.
-							normalTextureName = "";
+							if( normalStream == null )
+							{
+								// No such normal map exists.
+								normalTextureName = "";
+							}
 						}
 					}
 

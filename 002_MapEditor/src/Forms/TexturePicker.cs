@@ -16,7 +16,7 @@ namespace MapEditor.Forms
         private Image[] m_images = null;
         private Size m_size = new Size(8, 8);
         private int m_borderSize = 2;
-        private Pen m_borderPen = Pens.Lime;
+        private Pen m_borderPen = new Pen(Color.Lime);
         private Point m_selected = new Point(-1, -1);
         private IContainer components = null;
 
@@ -35,6 +35,7 @@ namespace MapEditor.Forms
             get { return m_borderPen.Color; }
             set
             {
+                m_borderPen.Dispose();
                 m_borderPen = new Pen(value);
                 Refresh();
             }
@@ -265,6 +266,10 @@ namespace MapEditor.Forms
             if(disposing && components != null)
             {
                 components.Dispose();
+            }
+            if(disposing)
+            {
+                m_borderPen.Dispose();
             }
             base.Dispose(disposing);
         }
