@@ -9,11 +9,11 @@ namespace FUSE.CLI
     {
         public ChunkReader(Stream stream) {
             m_stream = stream;
-            m_object = Module1.CreateChunkReader(stream);
+            m_object = Native.CreateChunkReader(stream);
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public bool OpenNode(){
-            return Module1.bfs(m_object);
+            return Native.OpenNode(m_object);
         }
         private void DisposeManaged() {
             DisposeUnmanaged();
@@ -21,7 +21,7 @@ namespace FUSE.CLI
         private void DisposeUnmanaged() {
             FUSE.ChunkReader* native = m_object;
             if (native != null) {
-                Module1.aos(native, 1u);
+                Native.ReleaseChunkReader(native, 1u);
             }
             // Cleared so a repeated Dispose skips the native release instead of passing the same
             // pointer again.

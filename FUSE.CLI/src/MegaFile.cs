@@ -9,12 +9,12 @@ namespace FUSE.CLI
     {
         public MegaFile(Stream stream) {
             m_stream = stream;
-            m_object = Module1.CreateMegaFile(stream);
+            m_object = Native.CreateMegaFile(stream);
         }
-        private void bin() {
+        private void DisposeUnmanaged() {
             FUSE.MegaFile* native = m_object;
             if (native != null) {
-                Module1.ReleaseMegaFile(native);
+                Native.ReleaseMegaFile(native);
             }
             m_object = null;
             if (m_stream != null) {
@@ -23,16 +23,17 @@ namespace FUSE.CLI
             }
         }
         private void DisposeManaged() {
-            bin();
+            DisposeUnmanaged();
         }
         /// <summary>
-        /// Both branches end in bin(), so explicit and non-explicit disposal run the same cleanup.
+        /// Both branches end in DisposeUnmanaged(), so explicit and non-explicit disposal run
+        /// the same cleanup.
         /// </summary>
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
             if (disposing) {
                 DisposeManaged();
             } else {
-                bin();
+                DisposeUnmanaged();
             }
         }
         public void Dispose() {

@@ -23,7 +23,7 @@ namespace FUSE
 		public IntPtr Stream;
 	}
 
-	internal static unsafe class Module1
+	internal static unsafe class Native
 	{
 		private const uint NODE_HAS_CHILDREN = 0x80000000u;
 
@@ -39,7 +39,7 @@ namespace FUSE
 		/// Opens the next node in file order: over the open node's data, or into its children.
 		/// False at the end of the stream.
 		/// </summary>
-		public static bool bfs(ChunkReader* reader)
+		public static bool OpenNode(ChunkReader* reader)
 		{
 			Stream stream = (Stream)GCHandle.FromIntPtr(reader->Stream).Target;
 			if (reader->Open && (reader->Size & NODE_HAS_CHILDREN) == 0)
@@ -71,7 +71,7 @@ namespace FUSE
 		/// <summary>
 		/// Releases the reader; bit 0 of flags frees its memory too.
 		/// </summary>
-		public static void aos(ChunkReader* reader, uint flags)
+		public static void ReleaseChunkReader(ChunkReader* reader, uint flags)
 		{
 			GCHandle.FromIntPtr(reader->Stream).Free();
 			if ((flags & 1u) != 0)
