@@ -19,7 +19,7 @@ namespace MapEditor.Tests
 			using (Editor editor = new Editor())
 			{
 				NaturePanel panel = editor.Show<NaturePanel>("natureTab");
-				ComboBox box = Editor.Find<ComboBox>(panel, "comboBox1");
+				ComboBox box = Editor.Find<ComboBox>(panel, "environmentNames");
 				Button delete = Editor.Find<Button>(panel, "deleteEnvironmentButton");
 				Assert.False(delete.Enabled);
 
@@ -92,7 +92,7 @@ namespace MapEditor.Tests
 				// Away to a new environment and back, the panel shows the same degrees.
 				Editor.Find<Button>(panel, "addEnvironmentButton").PerformClick();
 				Assert.Equal(30m, Editor.Find<Spinner>(panel, "cloudsSize").Value = 30);
-				Editor.Find<ComboBox>(panel, "comboBox1").SelectedIndex = 0;
+				Editor.Find<ComboBox>(panel, "environmentNames").SelectedIndex = 0;
 				Assert.Equal(181m, Editor.Find<Spinner>(panel, "zAngleSun").Value);
 				Assert.Equal(30m, Editor.Find<Spinner>(panel, "tiltSun").Value);
 				Assert.Equal(-30m, Editor.Find<Spinner>(panel, "tiltFill1").Value);

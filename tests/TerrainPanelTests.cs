@@ -209,13 +209,13 @@ namespace MapEditor.Tests
 				TerrainPanel panel = editor.Show<TerrainPanel>("terrainTab");
 				Editor.Find<Spinner>(panel, "maxHeight").Value = 20;
 				Editor.Find<Spinner>(panel, "minHeight").Value = 5;
-				Editor.Find<Button>(panel, "button1").PerformClick();
+				Editor.Find<Button>(panel, "recomputeButton").PerformClick();
 				ForEachVertex(editor.Terrain, (h, v, height) => Assert.Equal(5, height, 9));
 
 				double[] before = RaiseBump(editor);
 				Editor.Find<Spinner>(panel, "maxHeight").Value = 30;
 				Editor.Find<Spinner>(panel, "minHeight").Value = 10;
-				Editor.Find<Button>(panel, "button1").PerformClick();
+				Editor.Find<Button>(panel, "recomputeButton").PerformClick();
 
 				ForEachVertex(editor.Terrain, (h, v, height) => Assert.Equal(10 + 2 * (before[v * 41 + h] - 5), height, 9));
 				Assert.Equal(10m, Editor.Find<Spinner>(panel, "minHeight").Value);

@@ -16,13 +16,13 @@ namespace MapEditor.EditorPanels
     private AssetLoader m_assets;
     private RenderPanel m_renderer;
     /// <summary>
-    /// Index into both the map's environment list and comboBox1.Items. The two lists must stay in
-    /// the same order.
+    /// Index into both the map's environment list and environmentNames.Items. The two lists must
+    /// stay in the same order.
     /// </summary>
     private int m_currentEnvironment;
 
     private System.ComponentModel.IContainer components = null;
-    private System.Windows.Forms.ComboBox comboBox1;
+    private System.Windows.Forms.ComboBox environmentNames;
     private ColorPicker colorFill2;
     private ColorPicker colorFill1;
     private ColorPicker colorSun;
@@ -65,13 +65,13 @@ namespace MapEditor.EditorPanels
       for (int c = 0; c < m_map.GetNumEnvironments(); c++)
       {
         Environment e = m_map.GetEnvironment(c);
-        comboBox1.Items.Add(e.Name);
+        environmentNames.Items.Add(e.Name);
       }
 
       // Requires the map to hold at least one environment. Setting SelectedIndex also raises
       // SelectedIndexChanged.
-      comboBox1.SelectedIndex = m_currentEnvironment = 0;
-      deleteEnvironmentButton.Enabled = (comboBox1.Items.Count > 1);
+      environmentNames.SelectedIndex = m_currentEnvironment = 0;
+      deleteEnvironmentButton.Enabled = (environmentNames.Items.Count > 1);
 
       ShowEnvironment();
 
@@ -232,7 +232,7 @@ namespace MapEditor.EditorPanels
 
       // Items.Add returns the new item's index, which matches the map index because both lists
       // append.
-      m_currentEnvironment = comboBox1.SelectedIndex = comboBox1.Items.Add(env.Name);
+      m_currentEnvironment = environmentNames.SelectedIndex = environmentNames.Items.Add(env.Name);
       ShowEnvironment();
 
       deleteEnvironmentButton.Enabled = true;
@@ -241,37 +241,37 @@ namespace MapEditor.EditorPanels
     private void deleteEnvironmentButton_Click(object sender, EventArgs e)
     {
       // At least one environment is always kept.
-      if (comboBox1.Items.Count > 1)
+      if (environmentNames.Items.Count > 1)
       {
         m_map.DeleteEnvironment(m_currentEnvironment);
-        comboBox1.Items.RemoveAt(m_currentEnvironment);
+        environmentNames.Items.RemoveAt(m_currentEnvironment);
 
         // Selects the previous environment. Deleting index 0 selects the item that moved into slot
         // 0.
         m_currentEnvironment = Math.Max(m_currentEnvironment - 1, 0);
-        comboBox1.SelectedIndex = m_currentEnvironment;
+        environmentNames.SelectedIndex = m_currentEnvironment;
 
-        deleteEnvironmentButton.Enabled = (comboBox1.Items.Count > 1);
+        deleteEnvironmentButton.Enabled = (environmentNames.Items.Count > 1);
       }
     }
 
-    private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+    private void environmentNames_SelectedIndexChanged(object sender, EventArgs e)
     {
       // Mono raises this with no selection when the selected item is removed; the delete handler
       // selects the next environment itself.
-      if (comboBox1.SelectedIndex < 0) return;
+      if (environmentNames.SelectedIndex < 0) return;
 
-      m_currentEnvironment = comboBox1.SelectedIndex;
+      m_currentEnvironment = environmentNames.SelectedIndex;
 
       ShowEnvironment();
     }
 
-    private void comboBox1_TextUpdate(object sender, EventArgs e)
+    private void environmentNames_TextUpdate(object sender, EventArgs e)
     {
       Environment env = m_map.GetEnvironment(m_currentEnvironment);
       // Typing in the combo box renames the current environment, keeping the list item and the map
       // entry in step.
-      comboBox1.Items[m_currentEnvironment] = (env.Name = comboBox1.Text);
+      environmentNames.Items[m_currentEnvironment] = (env.Name = environmentNames.Text);
 
       m_map.SetEnvironment(m_currentEnvironment, env);
     }
@@ -315,7 +315,7 @@ namespace MapEditor.EditorPanels
       this.fogEnabled = new System.Windows.Forms.CheckBox();
       this.fogEnd = new Spinner();
       this.fogBegin = new Spinner();
-      this.comboBox1 = new System.Windows.Forms.ComboBox();
+      this.environmentNames = new System.Windows.Forms.ComboBox();
       this.addEnvironmentButton = new System.Windows.Forms.Button();
       this.deleteEnvironmentButton = new System.Windows.Forms.Button();
       System.Windows.Forms.GroupBox groupBox2 = new System.Windows.Forms.GroupBox();
@@ -807,15 +807,15 @@ namespace MapEditor.EditorPanels
       label9.TabIndex = 27;
       label9.Text = "Begin:";
       // 
-      // comboBox1
+      // environmentNames
       // 
-      this.comboBox1.FormattingEnabled = true;
-      this.comboBox1.Location = new System.Drawing.Point(84, 6);
-      this.comboBox1.Name = "comboBox1";
-      this.comboBox1.Size = new System.Drawing.Size(186, 21);
-      this.comboBox1.TabIndex = 1;
-      this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
-      this.comboBox1.TextUpdate += new System.EventHandler(this.comboBox1_TextUpdate);
+      this.environmentNames.FormattingEnabled = true;
+      this.environmentNames.Location = new System.Drawing.Point(84, 6);
+      this.environmentNames.Name = "environmentNames";
+      this.environmentNames.Size = new System.Drawing.Size(186, 21);
+      this.environmentNames.TabIndex = 1;
+      this.environmentNames.SelectedIndexChanged += new System.EventHandler(this.environmentNames_SelectedIndexChanged);
+      this.environmentNames.TextUpdate += new System.EventHandler(this.environmentNames_TextUpdate);
       // 
       // addEnvironmentButton
       // 
@@ -846,7 +846,7 @@ namespace MapEditor.EditorPanels
       this.Controls.Add(this.deleteEnvironmentButton);
       this.Controls.Add(this.addEnvironmentButton);
       this.Controls.Add(groupBox1);
-      this.Controls.Add(this.comboBox1);
+      this.Controls.Add(this.environmentNames);
       this.Controls.Add(label12);
       this.Controls.Add(groupBox2);
       this.Name = "NaturePanel";

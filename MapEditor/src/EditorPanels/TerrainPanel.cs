@@ -21,7 +21,7 @@ namespace MapEditor.EditorPanels
         private ComboBox types;
         private Controls.Spinner heightSpinner;
         private GroupBox groupBox3;
-        private Button button1;
+        private Button recomputeButton;
         private Controls.Spinner maxHeight;
         private Controls.Spinner minHeight;
         private Forms.BrushPanel brushPanel1;
@@ -89,7 +89,7 @@ namespace MapEditor.EditorPanels
 			this.saveButton = new System.Windows.Forms.Button();
 			this.loadButton = new System.Windows.Forms.Button();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.button1 = new System.Windows.Forms.Button();
+			this.recomputeButton = new System.Windows.Forms.Button();
 			this.maxHeight = new Controls.Spinner();
 			this.minHeight = new Controls.Spinner();
 			System.Windows.Forms.GroupBox groupBox2 = new System.Windows.Forms.GroupBox();
@@ -219,7 +219,7 @@ namespace MapEditor.EditorPanels
 			// 
 			// groupBox3
 			// 
-			this.groupBox3.Controls.Add(this.button1);
+			this.groupBox3.Controls.Add(this.recomputeButton);
 			this.groupBox3.Controls.Add(this.maxHeight);
 			this.groupBox3.Controls.Add(label4);
 			this.groupBox3.Controls.Add(this.minHeight);
@@ -231,15 +231,15 @@ namespace MapEditor.EditorPanels
 			this.groupBox3.TabStop = false;
 			this.groupBox3.Text = "Bounds";
 			// 
-			// button1
+			// recomputeButton
 			// 
-			this.button1.Location = new System.Drawing.Point(59, 45);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(156, 23);
-			this.button1.TabIndex = 4;
-			this.button1.Text = "Recompute Height Map";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.recomputeButton.Location = new System.Drawing.Point(59, 45);
+			this.recomputeButton.Name = "recomputeButton";
+			this.recomputeButton.Size = new System.Drawing.Size(156, 23);
+			this.recomputeButton.TabIndex = 4;
+			this.recomputeButton.Text = "Recompute Height Map";
+			this.recomputeButton.UseVisualStyleBackColor = true;
+			this.recomputeButton.Click += new System.EventHandler(this.recomputeButton_Click);
 			// 
 			// maxHeight
 			// 
@@ -852,12 +852,12 @@ namespace MapEditor.EditorPanels
         }
 
         //------------------------
-        //  button1_Click
+        //  recomputeButton_Click
         //------------------------
         /// <summary>
         /// Event fired when the rescale height map button is pressed
         /// </summary>
-        private void button1_Click( object sender, EventArgs e )
+        private void recomputeButton_Click( object sender, EventArgs e )
         {
             // Scale all values in the range
             double min = (double)minHeight.Value;

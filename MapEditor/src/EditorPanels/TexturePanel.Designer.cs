@@ -52,8 +52,8 @@ namespace MapEditor.EditorPanels
             System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
             System.Windows.Forms.GroupBox groupBox2 = new System.Windows.Forms.GroupBox();
             this.texturePicker1 = new MapEditor.Forms.TexturePicker();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.saveButton = new System.Windows.Forms.Button();
+            this.loadButton = new System.Windows.Forms.Button();
             System.Windows.Forms.GroupBox groupBox3 = new System.Windows.Forms.GroupBox();
             this.brushPanel1 = new MapEditor.Forms.BrushPanel();
             groupBox1.SuspendLayout();
@@ -333,8 +333,8 @@ namespace MapEditor.EditorPanels
             // groupBox2
             // 
             groupBox2.Controls.Add(this.texturePicker1);
-            groupBox2.Controls.Add(this.button2);
-            groupBox2.Controls.Add(this.button1);
+            groupBox2.Controls.Add(this.saveButton);
+            groupBox2.Controls.Add(this.loadButton);
             groupBox2.Location = new System.Drawing.Point(3, 0);
             groupBox2.Name = "groupBox2";
             groupBox2.Size = new System.Drawing.Size(274, 316);
@@ -352,25 +352,25 @@ namespace MapEditor.EditorPanels
             this.texturePicker1.TabIndex = 0;
             this.texturePicker1.SelectionChanged += new System.EventHandler(this.texturePicker1_SelectionChanged);
             // 
-            // button2
+            // saveButton
             // 
-            this.button2.Enabled = false;
-            this.button2.Location = new System.Drawing.Point(140, 287);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 2;
-            this.button2.Text = "Save";
-            this.button2.UseVisualStyleBackColor = true;
+            this.saveButton.Enabled = false;
+            this.saveButton.Location = new System.Drawing.Point(140, 287);
+            this.saveButton.Name = "saveButton";
+            this.saveButton.Size = new System.Drawing.Size(75, 23);
+            this.saveButton.TabIndex = 2;
+            this.saveButton.Text = "Save";
+            this.saveButton.UseVisualStyleBackColor = true;
             // 
-            // button1
+            // loadButton
             // 
-            this.button1.Enabled = false;
-            this.button1.Location = new System.Drawing.Point(59, 287);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Load";
-            this.button1.UseVisualStyleBackColor = true;
+            this.loadButton.Enabled = false;
+            this.loadButton.Location = new System.Drawing.Point(59, 287);
+            this.loadButton.Name = "loadButton";
+            this.loadButton.Size = new System.Drawing.Size(75, 23);
+            this.loadButton.TabIndex = 1;
+            this.loadButton.Text = "Load";
+            this.loadButton.UseVisualStyleBackColor = true;
             // 
             // groupBox3
             // 
@@ -418,8 +418,8 @@ namespace MapEditor.EditorPanels
 		private System.Windows.Forms.Button colorTexture;
 		private System.Windows.Forms.ComboBox surfaceType;
 		private System.Windows.Forms.Button normalTexture;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button saveButton;
+        private System.Windows.Forms.Button loadButton;
         private Forms.TexturePicker texturePicker1;
         private Controls.ColorPicker diffuseColor;
         private Controls.ColorPicker specularColor;
