@@ -364,8 +364,8 @@ namespace MapEditor.EditorPanels
                     if( terrBounds.Max.Z > terrBounds.Min.Z )
                     {
                         double height = m_terrain.GetHeight(
-                            (double)(h * Terrain.NUM_UNITS_PER_VERTEX),
-                            (double)(v * Terrain.NUM_UNITS_PER_VERTEX) );
+                            h * Terrain.NUM_UNITS_PER_VERTEX,
+                            v * Terrain.NUM_UNITS_PER_VERTEX );
                         double scaled = (height - terrBounds.Min.Z)
                             / (terrBounds.Max.Z - terrBounds.Min.Z);
                         // Maps the lowest height to 0 and the highest to 255. Example: bounds
@@ -737,7 +737,7 @@ namespace MapEditor.EditorPanels
                 // Create the brush timer
                 m_timer = new Timer();
                 // 100 ms gives 10 applications per second while the button is held.
-                m_timer.Interval = 100;
+                m_timer.Interval = 1000 / BRUSH_FREQUENCY;
                 m_timer.Tick += new EventHandler( this.timer_Tick );
                 m_timer.Start();  
             }
