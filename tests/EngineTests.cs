@@ -11,7 +11,7 @@ using Brush = FUSE.CLI.Brush;
 namespace MapEditor.Tests
 {
 	/// <summary>
-	/// The FUSE.CLI rules that the editor's jobs rest on.
+	/// The FUSE.CLI rules that the editor rests on.
 	/// </summary>
 	public class EngineTests
 	{
